@@ -1,4 +1,4 @@
-// The library's example: runs every job against the stand-in Quan server in stubs/.
+// The library's example: makes every call of the library against the stand-in Quan server in stubs/.
 // Usage: dotnet run --project example -- DATASET COMPOUND ITEM...
 using System;
 using Quan;

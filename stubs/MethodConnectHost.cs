@@ -1,5 +1,5 @@
 // A plain stand-in for the Quan method editor's COM server (Windows only), so that the example and the
-// tests can run every job here. It keeps what it is given and plays the server's connection point;
+// tests can make every call of the library here. It keeps what it is given and plays the server's connection point;
 // the library's own event provider and sink helper do the rest, as with the real server.
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -10,7 +10,6 @@ public class FinishEditTests
 
     private readonly List<string> heard = new List<string>();
 
-    // Job 6.
     [Fact]
     public void HandlersHearFinishEditUntilRemoved()
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 public class MethodConnectTests
 {
-    // Job 1: on Windows `new MethodConnect()` rests on these attributes; Linux .NET refuses COM itself.
+    // On Windows `new MethodConnect()` rests on these attributes; Linux .NET refuses COM itself.
     [Fact]
     public void NewMethodConnectCreatesMethodConnectClassWithItsEvents()
     {
